@@ -53,14 +53,13 @@ namespace ZenviNo
                             break;
                     }
 
-                    // This path returns false without adding the run-status output; only the
-                    // success path and the catch path set it.
+                    // This path returns false without adding the run-status output.
                     return false;
                 }
                 GETIMAGE();
-                // GETIMAGE swallows its own exceptions and may leave Image null, so this check is
-                // what turns a failed fetch into a false result.
-                if (Image == null)
+                // GETIMAGE swallows its own exceptions and leaves Image null or uninitialised, so
+                // this check is what turns a failed fetch into a false result.
+                if (Image == null || !Image.IsInitialized())
                 {
                     switch (Machine.language)
                     {
@@ -71,6 +70,7 @@ namespace ZenviNo
                             UI_Out.M_instance.Output("无图像输入", System.Drawing.Color.Red);
                             break;
                     }
+                    AddOutPutParam("模块运行状态", DataType.bool_data.ToString(), false);
                     return false;
                 }
                 AddOutPutParam("模块运行状态", DataType.bool_data.ToString(), true);
@@ -145,6 +145,7 @@ namespace ZenviNo
             }
             catch
             {
+                Image = null;
                 switch (Machine.language)
                 {
                     case (Language.English):

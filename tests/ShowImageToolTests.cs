@@ -34,6 +34,9 @@ public class ShowImageToolTests
         Assert.Same(image.Bitmap, tool.Flow.Window.hwc_imageWindow.Image);
         Assert.Same(image, tool.HImage);
         Assert.Equal(true, tool.Flow.Outputs["显示图像.模块运行状态"]);
+        tool.Flow.Outputs["相机.输出图像"] = "text";
+        Assert.False(tool.ExeModule());
+        Assert.Equal(false, tool.Flow.Outputs["显示图像.模块运行状态"]);
     }
 
     [Fact]
