@@ -29,7 +29,7 @@ namespace ZenviNo
         /// </summary>
         internal string Linkstring = string.Empty;
         [NonSerialized()]
-        private object sender = new object();
+        private object linkedOutput = new object();
         /// <summary>
         /// 模块执行方法。
         /// </summary>
@@ -116,10 +116,10 @@ namespace ZenviNo
                     // result of the previous run.
                     Linkstring = Machine.TranslationStr(Linkstring);
                 }
-                sender = link.GeOutPutParamByName(Linkstring, datatype);
+                linkedOutput = link.GeOutPutParamByName(Linkstring, datatype);
                 // A direct cast, so a linked output of another type throws here and lands in the
                 // catch below with the "failed to get image" message.
-                Image = (HImageEX)sender;
+                Image = (HImageEX)linkedOutput;
 
                 // An allocated but uninitialised HALCON image is neither shown nor kept as the
                 // current image.
