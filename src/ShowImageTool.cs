@@ -108,7 +108,7 @@ namespace ZenviNo
             try
             {
                 Showimimage = true;
-                Cthread link = GetJoeName();
+                Cthread flow = GetJoeName();
                 DataType datatype = UI_ShowImage.Instance.linkControls1.DataType;//获取配置参数
                 if(Linkstring != null)
                 {
@@ -116,7 +116,7 @@ namespace ZenviNo
                     // result of the previous run.
                     Linkstring = Machine.TranslationStr(Linkstring);
                 }
-                linkedOutput = link.GeOutPutParamByName(Linkstring, datatype);
+                linkedOutput = flow.GeOutPutParamByName(Linkstring, datatype);
                 // A direct cast, so a linked output of another type throws here and lands in the
                 // catch below with the "failed to get image" message.
                 Image = (HImageEX)linkedOutput;
